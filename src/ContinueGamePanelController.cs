@@ -30,6 +30,7 @@ public class ContinueGamePanelController : MonoBehaviour
         // Subscribing on enable and unsubscribing in OnDisable keeps one live handler, so one
         // reward only continues one game.
         RewardBasedVideoAd.Instance.OnAdRewarded += HandleRewardBasedVideoRewarded;
+        RewardBasedVideoAd.Instance.OnAdClosed += HandleRewardBasedVideoClosed;
     }
 
     IEnumerator ContinueFillingImage()
@@ -75,6 +76,8 @@ public class ContinueGamePanelController : MonoBehaviour
     public void OnContinueGameButtonClick()
     {
         SoundManager.Instance.PlayButtonClickSound();
+        // The countdown holds while the video plays; a video closed without a reward resumes it.
+        StopCoroutine(videoFillCoroutine);
         AdMobAdsController.Instance.ShowAdmobRewardBasedVideo();
         FirebaseAnalytics.LogEvent("ContinueGame-RewadedVideo");
         // Set on click, before any reward, so it is true even if the video does not play.
@@ -102,5 +105,6 @@ public class ContinueGamePanelController : MonoBehaviour
         // Resets to small scale so the next Init can scale back up to 1.
         container.localScale = Vector3.one * 0.1f;
         RewardBasedVideoAd.Instance.OnAdRewarded -= HandleRewardBasedVideoRewarded;
+        RewardBasedVideoAd.Instance.OnAdClosed -= HandleRewardBasedVideoClosed;
     }
 }

@@ -31,6 +31,9 @@ public class GPGController : MonoBehaviour
 
         // Activate the Google Play Games platform
         PlayGamesPlatform.Activate();
+
+        // Sign in; ProcessAuthentication posts the stored best score once signed in
+        Social.localUser.Authenticate(ProcessAuthentication);
     }
 
     /// <summary>

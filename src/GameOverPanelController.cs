@@ -135,7 +135,8 @@ public class GameOverPanelController : MonoBehaviour
 
     public void OnRateGameButtonClick()
     {
-        
+        SoundManager.Instance.PlayButtonClickSound();
+        Application.OpenURL("market://details?id=" + Application.identifier);
     }
 
     public void OnLeaderBoardButtonClick()

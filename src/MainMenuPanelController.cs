@@ -104,7 +104,8 @@ public class MainMenuPanelController : MonoBehaviour
 
     public void OnRateGameButtonClick()
     {
-        
+        SoundManager.Instance.PlayButtonClickSound();
+        Application.OpenURL("market://details?id=" + Application.identifier);
     }
 
     public void OnLeaderBoardButtonClick()
