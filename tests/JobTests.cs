@@ -138,7 +138,9 @@ public class JobTests
         Assert.Contains("Obstacle Explosion", g.Did("touch Obstacle"));
         Assert.False(GameController.isGameOver);
         Assert.Equal(pieces - 1, Named("Obstacle").Length);
-        g.Do("wait 4");
+        g.Do("wait 3.9");
+        Assert.True(Player.ActiveShield);
+        g.Do("wait 0.2");
         Assert.False(Player.ActiveShield);
         string none = g.Did("click GameHUDPanel OnUseShieldButtonClick");
         Assert.Contains("No shield power-up purchased!", none);
@@ -176,7 +178,9 @@ public class JobTests
         Assert.True(Player.ActiveShield);
         Assert.True(Player.transform.position.y > y + 5.9f);
         Assert.All(Halves, r => Assert.True(r.enabled));
-        g.Do("wait 3");
+        g.Do("wait 2.9");
+        Assert.True(Player.ActiveShield);
+        g.Do("wait 0.2");
         Assert.False(Player.ActiveShield);
         g.Crash();
         Assert.True(Shown("GameOverPanel"));

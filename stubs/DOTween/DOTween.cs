@@ -10,7 +10,7 @@ namespace DG.Tweening
 
     public enum LoopType { Restart, Yoyo, Incremental }
 
-    public enum RotateMode { Fast, FastBeyond360 }
+    public enum RotateMode { FastBeyond360 }
 
     public delegate void TweenCallback();
 
@@ -107,7 +107,7 @@ namespace DG.Tweening
         }
 
         /// <summary>Turns about z, through more than a full turn where the end value asks for it.</summary>
-        public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
+        public static Tweener DORotate(this Transform t, Vector3 endValue, float duration, RotateMode mode)
         {
             return TweenDriver.Add(t, () => t.rotation.eulerAngles.z, v => t.rotation = Quaternion.Euler(0f, 0f, v), endValue.z, duration);
         }

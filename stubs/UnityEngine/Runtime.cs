@@ -23,7 +23,7 @@ namespace UnityEngine
         }
     }
 
-    public enum KeyCode { None = 0, Escape = 27 }
+    public enum KeyCode { Escape = 27 }
 
     /// <summary>A press the host makes is seen in the one frame after it.</summary>
     public static class Input
