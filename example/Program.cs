@@ -29,9 +29,9 @@ public static class Program
         if (w[0] == "click" && (w.Length == 3 || (w.Length == 4 && hasArg)))
             Panel(w[1])?.SendMessage(w[2], hasArg ? arg : (object)null, SendMessageOptions.RequireReceiver);
         else if (w[0] == "toggle" && w.Length == 2)
-            FlipSoundToggle(w[1]);
+            TapToggle(w[1], null);
         else if (w[0] == "toggle" && w.Length == 3 && int.TryParse(w[2], out arg))
-            TurnOnCraftToggle(w[1], arg);
+            TapToggle(w[1], arg);
         else if (w[0] == "tap" && w.Length == 1)
             Host.PressMouse();
         else if (w[0] == "key" && w.Length == 2 && w[1] == "escape")
@@ -64,32 +64,20 @@ public static class Program
         return null;
     }
 
-    static void FlipSoundToggle(string panel)
+    /// <summary>Without an index the panel's sound toggle flips; with one the shop's craft toggle turns on.</summary>
+    static void TapToggle(string panel, int? index)
     {
         var g = Panel(panel);
         if (!g)
             return;
-        if (!Scene.Objects.TryGetValue(panel + "/SoundToggle", out var toggle))
+        string child = index == null ? "SoundToggle" : "Craft " + index;
+        if (!Scene.Objects.TryGetValue(panel + "/" + child, out var toggle))
         {
-            Console.WriteLine(panel + " has no sound toggle");
+            Console.WriteLine(panel + " has no toggle " + child);
             return;
         }
-        toggle.GetComponent<Toggle>().isOn = !toggle.GetComponent<Toggle>().isOn;
-        g.SendMessage("OnSoundToggleClick", null, SendMessageOptions.RequireReceiver);
-    }
-
-    static void TurnOnCraftToggle(string panel, int index)
-    {
-        var g = Panel(panel);
-        if (!g)
-            return;
-        if (!Scene.Objects.TryGetValue(panel + "/Craft " + index, out var toggle))
-        {
-            Console.WriteLine(panel + " has no craft toggle " + index);
-            return;
-        }
-        toggle.GetComponent<Toggle>().isOn = true;
-        g.SendMessage("OnPlayerSymbolToggleClick", index, SendMessageOptions.RequireReceiver);
+        toggle.GetComponent<Toggle>().isOn = index != null || !toggle.GetComponent<Toggle>().isOn;
+        g.SendMessage(index == null ? "OnSoundToggleClick" : "OnPlayerSymbolToggleClick", index, SendMessageOptions.RequireReceiver);
     }
 
     /// <summary>The player's nearer half touches the nearest active object of that name.</summary>
