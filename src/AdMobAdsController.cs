@@ -136,6 +136,12 @@ public class AdMobAdsController : MonoBehaviour
         // Initialize an InterstitialAd.
         string adUnitId = "YOUR_INTERSTITIAL_AD_UNIT_ID";
 
+        // Release the previous interstitial before it is replaced.
+        if (interstitial != null)
+        {
+            interstitial.Destroy();
+        }
+
         interstitial = new InterstitialAd(adUnitId);
         // Called when an ad request has successfully loaded.
 

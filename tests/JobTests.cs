@@ -211,7 +211,9 @@ public class JobTests
         Assert.True(Shown("GameOverPanel/EarnDiamondsButton"));
         string three = g.Did("click GameOverPanel OnRetryButtonClick", "wait 0.3", "touch Obstacle", "wait 1.3", "click GameOverPanel OnRetryButtonClick", "wait 0.3", "touch Obstacle");
         Assert.DoesNotContain("interstitial shown", three);
-        Assert.Contains("[ads] interstitial shown", g.Did("wait 1.3"));
+        string shown = g.Did("wait 1.3");
+        Assert.Contains("[ads] interstitial shown", shown);
+        Assert.Contains("[ads] interstitial destroyed", shown);
     }
 
     [Fact]

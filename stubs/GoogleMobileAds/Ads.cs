@@ -71,6 +71,15 @@ namespace GoogleMobileAds.Api
             Debug.Log("[ads] interstitial shown");
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
+
+        /// <summary>Releases the ad: it is no longer loaded and its handlers are dropped.</summary>
+        public void Destroy()
+        {
+            loaded = false;
+            OnAdLoaded = OnAdClosed = null;
+            OnAdFailedToLoad = null;
+            Debug.Log("[ads] interstitial destroyed");
+        }
     }
 
     /// <summary>Show runs opening, started, rewarded and closed in that order, and the video is then used up.</summary>
