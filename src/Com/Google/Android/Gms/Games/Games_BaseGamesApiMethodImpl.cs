@@ -16,8 +16,8 @@ namespace Com.Google.Android.Gms.Games
 		/// <summary>
 		/// Creates a new Java instance through the constructor that takes a GoogleApiClient.
 		/// </summary>
-		public Games_BaseGamesApiMethodImpl(Com.Google.Android.Gms.Common.Api.GoogleApiClient arg_GoogleApiClient_1) {
-			CreateInstance(CLASS_NAME, new object[] { arg_GoogleApiClient_1 });
+		public Games_BaseGamesApiMethodImpl(Com.Google.Android.Gms.Common.Api.GoogleApiClient googleApiClient) {
+			CreateInstance(CLASS_NAME, new object[] { googleApiClient });
 		}
 
 	}
