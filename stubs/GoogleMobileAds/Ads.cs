@@ -77,7 +77,6 @@ namespace GoogleMobileAds.Api
         {
             loaded = false;
             OnAdLoaded = OnAdClosed = null;
-            OnAdFailedToLoad = null;
             Debug.Log("[ads] interstitial destroyed");
         }
     }
