@@ -70,7 +70,7 @@ public class GameOverPanelController : MonoBehaviour
         footerContainerTransform.anchoredPosition = initialFooterContainerPos;
 
         //RewardBasedVideoAd Callbacks
-        RewardBasedVideoAd.Instance.OnAdRewarded -= (HandleRewardBasedVideoRewarded);
+        RewardBasedVideoAd.Instance.OnAdRewarded -= HandleRewardBasedVideoRewarded;
     }
     #endregion
 
@@ -103,7 +103,7 @@ public class GameOverPanelController : MonoBehaviour
         }
         FirebaseAnalytics.LogEvent("GameOver");
 
-        RewardBasedVideoAd.Instance.OnAdRewarded += (HandleRewardBasedVideoRewarded);
+        RewardBasedVideoAd.Instance.OnAdRewarded += HandleRewardBasedVideoRewarded;
         // The earn button is shown only if a rewarded video is already loaded when the panel
         // opens.
         earnDiamondsBtnObj.SetActive(AdMobAdsController.Instance.IsAdmobRewardedVideoLoaded());

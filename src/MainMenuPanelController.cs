@@ -57,7 +57,7 @@ public class MainMenuPanelController : MonoBehaviour
         ThemeManager.Instance.selectedTheme = -1;
 
         //Enable Background Sound
-        SoundManager.Instance.EnableSound = DataStorage.RetrieveSoundStatus() == 1 ? true : false;
+        SoundManager.Instance.EnableSound = DataStorage.RetrieveSoundStatus() == 1;
         // A stored status of 1 means sound on; any other value means off. EnableSound is set
         // before the toggle, so the toggle shows the stored state.
         soundToggle.isOn = SoundManager.Instance.EnableSound;
