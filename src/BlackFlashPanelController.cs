@@ -4,7 +4,7 @@ public class BlackFlashPanelController : MonoBehaviour
 {
     private void OnEnable()
     {
-        GetComponent < Animation > ().Play("FlashPanelAnim");
+        GetComponent<Animation>().Play("FlashPanelAnim");
     }
 
     /// <summary>

@@ -9,7 +9,7 @@ public class Diamond : MonoBehaviour
 
     void Awake()
     {
-        myAnimator = GetComponent < Animator > ();
+        myAnimator = GetComponent<Animator>();
     }
 
     void OnTriggerEnter2D(Collider2D other)
