@@ -72,7 +72,7 @@ namespace GoogleMobileAds.Api
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
 
-        /// <summary>Releases the ad: it is no longer loaded and its handlers are dropped.</summary>
+        /// <summary>Releases the ad: it is no longer loaded and its loaded and closed handlers are dropped.</summary>
         public void Destroy()
         {
             loaded = false;
